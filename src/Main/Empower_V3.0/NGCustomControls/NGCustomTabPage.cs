@@ -62,8 +62,7 @@ namespace NGCustomControls
         public void CallTabCloseRequestedEvent(Guid TabGuid)
         {
             this.IsSelected = true;
-            RoutedEventArgs _RoutedEventArgs = new RoutedEventArgs(TabConfig.TabCloseRequestedEvent, TabGuid);
-            this.RaiseEvent(_RoutedEventArgs);
+            this.RaiseEvent(new RoutedEventArgs(TabConfig.TabCloseRequestedEvent, TabGuid));
         }
 
         public Guid TabGUID
