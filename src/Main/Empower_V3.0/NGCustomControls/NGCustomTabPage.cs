@@ -134,18 +134,18 @@ namespace NGCustomControls
         void BuildHeader()
         {
             StackPanel panel = new StackPanel();
-            Rectangle x = new Rectangle();
+            Rectangle separator = new Rectangle();
             panel.Background = Brushes.Transparent;
             panel.Orientation = Orientation.Horizontal;
             panel.MouseDown += new MouseButtonEventHandler(Header_MouseDown);
-            x.Height = 16;
-            x.Width = 2;
-            x.Stroke= Brushes.Silver;
-            x.VerticalAlignment = VerticalAlignment.Bottom;
-            x.Margin = new Thickness(0, 0, 0, 2);
-            x.Visibility = Visibility.Hidden;
+            separator.Height = 16;
+            separator.Width = 2;
+            separator.Stroke= Brushes.Silver;
+            separator.VerticalAlignment = VerticalAlignment.Bottom;
+            separator.Margin = new Thickness(0, 0, 0, 2);
+            separator.Visibility = Visibility.Hidden;
             CreateTabHeaderTextBlock();
-            panel.Children.Add(x);
+            panel.Children.Add(separator);
           
             panel.Children.Add(_TabHeaderTextBlock);
 
@@ -166,7 +166,7 @@ namespace NGCustomControls
             {
                 _HeaderBorder.MouseDown += new MouseButtonEventHandler(Header_MouseDown);
             }
-            x = null;
+            separator = null;
             
         }
 
